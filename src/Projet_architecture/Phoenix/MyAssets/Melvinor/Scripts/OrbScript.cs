@@ -12,6 +12,7 @@ public class OrbScript : MonoBehaviour
 		GameObject go = col.gameObject;
 		if(go.name == "Black" || go.name == "White") 
 		{
+			gameObject.collider.enabled=false;
 			if(_eOrbType == Orbtype.BLACK)
 			{
 				ExplodeOrb(0);

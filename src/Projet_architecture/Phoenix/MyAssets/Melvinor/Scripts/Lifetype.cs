@@ -1,0 +1,5 @@
+public enum Lifetype
+{
+	BLACK,
+	WHITE
+}

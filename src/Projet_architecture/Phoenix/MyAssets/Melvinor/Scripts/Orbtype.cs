@@ -1,0 +1,5 @@
+public enum Orbtype
+{
+	BLACK,
+	WHITE
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CDelayTime : CAction
+{
+	public void actionWithDuration(float duration)
+	{
+		mfDuration = duration;
+	}
+}
