@@ -97,8 +97,8 @@ public static class GameplayScene
 		GameObject patternManager = new GameObject("PatternManager");
 		patternManager.AddComponent<PatternManagerScript>()._goPatternPrefabs = new[]
 		{
+			Pattern("LifePattern", Life(Lifetype.BLACK, -1.8f, 0f), Orb(Orbtype.WHITE, 1.5f, 1f)),
 			Pattern("OrbPattern", Orb(Orbtype.BLACK, -1.5f, 0f), Orb(Orbtype.WHITE, 1.5f, 0f)),
-			Pattern("LifePattern", Life(Lifetype.BLACK, -2.2f, 0f), Orb(Orbtype.WHITE, 1.5f, 1f)),
 			Pattern("ObstaclePattern", Obstacle(2.2f, 0f), Orb(Orbtype.BLACK, -1.5f, 1f))
 		};
 		script._goPatternManagerPrefab = Engine.Prefab(patternManager);

@@ -62,7 +62,7 @@ namespace UnityEngine
 				{
 					foreach (Component component in go.mComponents.ToArray())
 					{
-						if (component is MonoBehaviour script && go.activeInHierarchy && !script.mbDestroyed && script.mbStarted != starting)
+						if (component is MonoBehaviour script && go.activeInHierarchy && !go.destroying && !script.mbDestroying && script.mbStarted != starting)
 						{
 							script.mbStarted = true;
 							script.SendMessage(starting ? "Start" : "Update");
@@ -82,8 +82,10 @@ namespace UnityEngine
 			}
 		}
 
+		// An object being destroyed is still there until the frame ends, but its scripts are not run again.
 		internal static void Destroy(Object obj)
 		{
+			obj.mbDestroying = true;
 			mDestroyed.Add(obj);
 		}
 

@@ -11,6 +11,7 @@ namespace UnityEngine
 	{
 		private string mName = string.Empty;
 		internal bool mbDestroyed;
+		internal bool mbDestroying;
 
 		public virtual string name { get { return mName; } set { mName = value; } }
 
@@ -79,6 +80,11 @@ namespace UnityEngine
 		internal bool activeInHierarchy
 		{
 			get { return mbActive && !mbDestroyed && (mTransform.parent == null || mTransform.parent.gameObject.activeInHierarchy); }
+		}
+
+		internal bool destroying
+		{
+			get { return mbDestroying || (mTransform.parent != null && mTransform.parent.gameObject.destroying); }
 		}
 
 		public T AddComponent<T>() where T : Component, new()
