@@ -55,13 +55,17 @@ public class Host
 		}
 	}
 
-	// What a screen would show: each active object with a renderer or a text.
+	// What a screen would show: each active object with a renderer or a text, and the popup on view.
 	static void Show()
 	{
 		foreach (GameObject go in Engine.Objects())
 		{
 			GUIText text = go.GetComponent<GUIText>();
-			if (go.renderer != null)
+			if (go.GetComponent<GUIItemsManager>() != null)
+			{
+				Console.WriteLine("  screen " + go.name);
+			}
+			else if (go.renderer != null)
 			{
 				Console.WriteLine("  " + go.name + " " + go.transform.position + " " + go.renderer.material);
 			}
