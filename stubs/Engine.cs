@@ -56,6 +56,7 @@ namespace UnityEngine
 			Time.deltaTime = FrameTime;
 			Input.NextFrame();
 			GameObject[] objects = mObjects.ToArray();
+			// First the Start of each script not yet started, then the Update of each started one.
 			foreach (bool starting in new[] { true, false })
 			{
 				foreach (GameObject go in objects)

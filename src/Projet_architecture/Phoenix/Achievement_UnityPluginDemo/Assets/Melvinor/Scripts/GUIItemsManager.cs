@@ -27,9 +27,10 @@ public class GUIItemsManager : MonoBehaviour
 	{
 		foreach (Transform child in parent)
 		{
-			if (child.GetComponent<GUIItem>() != null)
+			GUIItem item = child.GetComponent<GUIItem>();
+			if (item != null)
 			{
-				mItems.Add(child.GetComponent<GUIItem>());
+				mItems.Add(item);
 			}
 			AddItems(child);
 		}
