@@ -119,29 +119,31 @@ public static class GameplayScene
 
 	static GameObject Orb(Orbtype type, float x, float y)
 	{
-		GameObject orb = Box(Obj("Orb" + type, null, x, y, 0f, 0.5f, 0.5f, "orb_" + type.ToString().ToLower()), true);
-		OrbScript script = orb.AddComponent<OrbScript>();
-		script._eOrbType = type;
-		script._BlackBlast = Tex("blast_black");
-		script._WhiteBlast = Tex("blast_white");
-		return orb;
+		OrbScript orb = Pickup("Orb" + type, x, y, 0.5f).AddComponent<OrbScript>();
+		orb._eOrbType = type;
+		orb._BlackBlast = Tex("blast_black");
+		orb._WhiteBlast = Tex("blast_white");
+		return orb.gameObject;
 	}
 
 	static GameObject Life(Lifetype type, float x, float y)
 	{
-		GameObject life = Box(Obj("Life" + type, null, x, y, 0f, 0.5f, 0.5f, "life_" + type.ToString().ToLower()), true);
-		LifeScript script = life.AddComponent<LifeScript>();
-		script._eOrbType = type;
-		script._BlackBlast = Tex("blast_black");
-		script._WhiteBlast = Tex("blast_white");
-		return life;
+		LifeScript life = Pickup("Life" + type, x, y, 0.5f).AddComponent<LifeScript>();
+		life._eOrbType = type;
+		life._BlackBlast = Tex("blast_black");
+		life._WhiteBlast = Tex("blast_white");
+		return life.gameObject;
 	}
 
 	static GameObject Obstacle(float x, float y)
 	{
-		GameObject obstacle = Box(Obj("Obstacle", null, x, y, 0f, 0.6f, 0.6f, "obstacle"), true);
-		obstacle.AddComponent<ObstacleScript>();
-		return obstacle;
+		return Pickup("Obstacle", x, y, 0.6f).AddComponent<ObstacleScript>().gameObject;
+	}
+
+	// A thing of a pattern: a square trigger the ball runs into.
+	static GameObject Pickup(string name, float x, float y, float size)
+	{
+		return Box(Obj(name, null, x, y, 0f, size, size, name.ToLower()), true);
 	}
 
 	static GameObject ScreenManagerPrefab()
