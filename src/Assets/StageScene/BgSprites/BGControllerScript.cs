@@ -152,12 +152,15 @@ public class BGControllerScript : MonoBehaviour {
 	
 	public void OnResumeBtnClick()
 	{
-		mbPause=false;
 		mgoBG.GetComponent<ParallaxBgScr>().OnResumeBtnClick();
 		mgoBGTree.GetComponent<ParallaxBgScr>().OnResumeBtnClick();
 		
 		mgoBGTreeW.GetComponent<ParallaxBgScr>().OnResumeBtnClick();
-		mgoPatternManager.GetComponent<PatternManagerScript>().OnResumeBtnClick();
+		if(mgoPatternManager!=null)
+		{
+			mbPause=false;
+			mgoPatternManager.GetComponent<PatternManagerScript>().OnResumeBtnClick();
+		}
 	}
 	
 	public void OnRestartBtnClick()
