@@ -161,7 +161,6 @@ public class GameHandlerScript : MonoBehaviour {
 			speed=7.5f;
 		}
 		
-		mBgController.GetComponent<BGControllerScript>()._fSpeed=speed;
 		mPlayer.GetComponent<PlayerScript>().OnRestartBtnClick();
 		mBgController.GetComponent<BGControllerScript>().OnRestartBtnClick();
 		Unload();
@@ -169,6 +168,7 @@ public class GameHandlerScript : MonoBehaviour {
 		mPlayer=(GameObject)Instantiate(_goPlayerPrefab,_goPlayerPrefab.transform.position,_goPlayerPrefab.transform.rotation);
 		
 		mBgController=(GameObject)Instantiate(_goBGControllerPrefab,_goBGControllerPrefab.transform.position,_goBGControllerPrefab.transform.rotation);
+		mBgController.GetComponent<BGControllerScript>()._fSpeed=speed;
 		mBgController.GetComponent<BGControllerScript>().Load();
 		mBgController.GetComponent<BGControllerScript>()._goPlayer=mPlayer;
 		mPlayer.GetComponent<PlayerScript>()._goGameHandler=gameObject;
