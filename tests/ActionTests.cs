@@ -41,5 +41,12 @@ public class ActionTests
 		float stopped = target.transform.eulerAngles.z;
 		game.Run("wait 0.2");
 		Assert.Equal(stopped, target.transform.eulerAngles.z);
+
+		target.transform.eulerAngles = new Vector3(0f, 0f, -90f);
+		CRotateTo shortWay = new GameObject().AddComponent<CRotateTo>();
+		shortWay.actionWith(target, Vector3.zero, 1f);
+		shortWay.runAction();
+		game.Run("wait 0.5");
+		Assert.Equal(315f, target.transform.eulerAngles.z, 0);
 	}
 }

@@ -52,6 +52,7 @@ public class ScreenTests
 		PlayerPrefs.SetInt("LifeCountInt", 2);
 		PlayerPrefs.SetString("LifeCount", "2");
 		game.TimeUp();
+		game.Find("BGController(Clone)").GetComponent<BGControllerScript>()._fSpeed = 11f;
 		Assert.Equal("2", game.Text("txtLife"));
 		float bar = game.Find("ProgressBarWhite").transform.localScale.x;
 		game.Run("wait 0.5");
@@ -60,6 +61,7 @@ public class ScreenTests
 		game.Run("tap 0 -1", "wait 0.3");
 		Assert.Equal(1, PlayerPrefs.GetInt("LifeCountInt"));
 		Assert.Equal("1", PlayerPrefs.GetString("LifeCount"));
+		Assert.Equal(10f, game.Find("BGController(Clone)").GetComponent<BGControllerScript>()._fSpeed, 3);
 		Assert.Null(game.Find("SaveMePop(Clone)"));
 		Assert.Equal("countdown_3", game.Texture("CountDown(Clone)"));
 		Assert.Equal(timer, game.Timer());
@@ -67,6 +69,20 @@ public class ScreenTests
 		Assert.NotNull(game.Find("PauseBtnItem"));
 		Assert.NotNull(game.Find("LifePattern(Clone)"));
 		Assert.NotEqual(timer, game.Timer());
+	}
+
+	[Fact]
+	public void J5_PausedAndResumedInTheCountdownTheRunStartsWhenItEnds()
+	{
+		using Game game = new Game();
+		PlayerPrefs.SetInt("LifeCountInt", 1);
+		game.TimeUp();
+		game.Run("tap 0 -1", "back", "wait 0.6");
+		Assert.NotNull(game.Find("PausePop(Clone)"));
+		game.Run("tap 0 1", "wait 0.6");
+		Assert.Null(game.Find("LifePattern(Clone)"));
+		game.Run("wait 3");
+		Assert.NotNull(game.Find("LifePattern(Clone)"));
 	}
 
 	[Fact]
