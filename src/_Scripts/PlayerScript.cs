@@ -308,6 +308,14 @@ public class PlayerScript : MonoBehaviour
         {
             Destroy(mgoGameName);
         }
+        if (mactionObj != null)
+        {
+            Destroy(mactionObj);
+        }
+        if (mgoCountDown)
+        {
+            Destroy(mgoCountDown);
+        }
     }
 
     private void RotateEye()

@@ -106,6 +106,10 @@ public class BGControllerScript : MonoBehaviour {
 			Destroy(mgoPatternManager);
 		}
 		
+		if(mactionObj)
+		{
+			Destroy(mactionObj);
+		}
 	}
 	
 	
