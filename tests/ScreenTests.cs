@@ -86,6 +86,19 @@ public class ScreenTests
 	}
 
 	[Fact]
+	public void J5_HomeInTheCountdownEndsIt()
+	{
+		using Game game = new Game();
+		PlayerPrefs.SetInt("LifeCountInt", 1);
+		game.TimeUp();
+		game.Run("tap 0 -1", "back", "wait 0.6", "tap 0 -1", "wait 3.5");
+		Assert.NotNull(game.Find("PlayBtn(Clone)"));
+		Assert.Null(game.Find("CountDown(Clone)"));
+		Assert.Null(game.Find("PatternManager(Clone)"));
+		Assert.Null(game.Find("PauseBtnItem"));
+	}
+
+	[Fact]
 	public void J6_SaveMeWithNoLifeOpensTheShopWhoseCloseEndsTheRun()
 	{
 		using Game game = new Game();
