@@ -479,7 +479,7 @@ public class PlayerScript : MonoBehaviour
             }
             if (mbMovePlayer)
             {
-                int inTouchCount = (int) Input.touchCount;
+                int inTouchCount = Input.touchCount;
                 if (inTouchCount > 0)
                 {
                     for (int inI = 0; inI == 0; inI++)
