@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The rules of the action kit that the jobs rest on.
+// The rules of the action kit that the game rests on.
 public class ActionTests
 {
 	[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 public class LaunchTests
 {
 	[Fact]
-	public void J1_LaunchShowsTheMainMenu()
+	public void LaunchShowsTheMainMenu()
 	{
 		using Game game = new Game();
 		game.Run("wait 1");

@@ -5,7 +5,7 @@ using Xunit;
 public class RunTests
 {
 	[Fact]
-	public void J2_HoldingPlayCountsDownThenRuns()
+	public void HoldingPlayCountsDownThenRuns()
 	{
 		using Game game = new Game();
 		game.Run("press -1.5 -2.5");
@@ -47,7 +47,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void J3_TheBallFollowsTheFingerAndGlidesBack()
+	public void TheBallFollowsTheFingerAndGlidesBack()
 	{
 		using Game game = new Game();
 		game.StartRun();
@@ -75,7 +75,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void J3_AFullLifeBarIsTimeUp()
+	public void AFullLifeBarIsTimeUp()
 	{
 		using Game game = new Game();
 		game.TimeUp();
@@ -85,7 +85,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void J4_OrbsLivesAndObstaclesAreHit()
+	public void OrbsLivesAndObstaclesAreHit()
 	{
 		using Game game = new Game();
 		game.StartRun();

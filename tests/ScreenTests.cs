@@ -4,7 +4,7 @@ using Xunit;
 public class ScreenTests
 {
 	[Fact]
-	public void J5_PauseHoldsTheRunAndResumeGoesOn()
+	public void PauseHoldsTheRunAndResumeGoesOn()
 	{
 		using Game game = new Game();
 		game.StartRun();
@@ -28,7 +28,7 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void J5_ReplayRestartsTheRunAndHomeLeavesIt()
+	public void ReplayRestartsTheRunAndHomeLeavesIt()
 	{
 		using Game game = new Game();
 		game.StartRun();
@@ -46,7 +46,7 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void J6_SaveMeSpendsALifeAndTheRunGoesOn()
+	public void SaveMeSpendsALifeAndTheRunGoesOn()
 	{
 		using Game game = new Game();
 		PlayerPrefs.SetInt("LifeCountInt", 2);
@@ -72,7 +72,7 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void J5_PausedAndResumedInTheCountdownTheRunStartsWhenItEnds()
+	public void PausedAndResumedInTheCountdownTheRunStartsWhenItEnds()
 	{
 		using Game game = new Game();
 		PlayerPrefs.SetInt("LifeCountInt", 1);
@@ -86,7 +86,7 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void J5_HomeInTheCountdownEndsIt()
+	public void HomeInTheCountdownEndsIt()
 	{
 		using Game game = new Game();
 		PlayerPrefs.SetInt("LifeCountInt", 1);
@@ -99,7 +99,7 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void J6_SaveMeWithNoLifeOpensTheShopWhoseCloseEndsTheRun()
+	public void SaveMeWithNoLifeOpensTheShopWhoseCloseEndsTheRun()
 	{
 		using Game game = new Game();
 		game.TimeUp();
@@ -111,7 +111,7 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void J7_WhenTheSaveMeBarRunsOutTheRunIsOverAndScored()
+	public void WhenTheSaveMeBarRunsOutTheRunIsOverAndScored()
 	{
 		using Game game = new Game();
 		PlayerPrefs.SetInt("BestTime", 5);
@@ -134,7 +134,7 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void J7_ABestTimeNotBeatenIsKeptAndHomeGoesToTheMenu()
+	public void ABestTimeNotBeatenIsKeptAndHomeGoesToTheMenu()
 	{
 		using Game game = new Game();
 		PlayerPrefs.SetInt("BestTime", 600);
@@ -149,7 +149,7 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void J8_OptionsSetMusicAndSfx()
+	public void OptionsSetMusicAndSfx()
 	{
 		using Game game = new Game();
 		game.Run("press 1.5 -2.5");
@@ -176,7 +176,7 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void J12_TheBackKeyOnEachScreen()
+	public void TheBackKeyOnEachScreen()
 	{
 		using Game game = new Game();
 		game.Run("back");

@@ -4,7 +4,7 @@ using Xunit;
 public class StoreTests
 {
 	[Fact]
-	public void J9_TheShopSellsLivesOnlyWhenTheStoreIsPaid()
+	public void TheShopSellsLivesOnlyWhenTheStoreIsPaid()
 	{
 		using Game game = new Game();
 		game.Run("tap -1.8 -4", "wait 0.3");
@@ -22,7 +22,7 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void J9_LivesBoughtAfterSaveMeLeadBackToIt()
+	public void LivesBoughtAfterSaveMeLeadBackToIt()
 	{
 		using Game game = new Game();
 		game.TimeUp();
@@ -34,7 +34,7 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void J10_GameCenterIsAskedFor()
+	public void GameCenterIsAskedFor()
 	{
 		using Game game = new Game();
 		game.Run("tap 0 -4");
@@ -42,7 +42,7 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void J11_RemovingAdsHidesTheButtonOnlyWhenPaid()
+	public void RemovingAdsHidesTheButtonOnlyWhenPaid()
 	{
 		using Game game = new Game();
 		game.Run("tap 1.8 -4");
