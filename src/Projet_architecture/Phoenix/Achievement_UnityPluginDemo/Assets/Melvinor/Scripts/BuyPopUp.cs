@@ -89,7 +89,7 @@ public class BuyPopUp : GUIItemsManager
 			DataHandlerScript.SetData("BuyBtnIndex",index);
 			if(index!=0)
 			{
-				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.eEXTERNAL_REQ_GET_POWER_UP, index + string.Empty,InAppHandler.instance.XcodeReceiver);
+				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.eEXTERNAL_REQ_GET_POWER_UP, index + string.Empty,new ExternalInterfaceHandler.ReceivedCallBack(InAppHandler.instance.XcodeReceiver));
 			}
 		}
 	}
